@@ -9,30 +9,37 @@ internal class Module
 	/// The body is native code. SuppressUnmanagedCodeSecurity skips the per-call security stack
 	/// walk.
 	/// </summary>
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint wcslen(ushort* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyThingArray(CThingArray* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ReleaseAll(CThingArray* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyThingStack(CThingStack* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void PushThing(CThingStack* p0, CThing* p1);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ReleaseThing(CThing* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void SetThingSource(CThing* p0, uint p1, uint p2, sbyte* p3);
@@ -40,23 +47,28 @@ internal class Module
 	/// <summary>
 	/// p0 must be zero-terminated, because counting stops only at the first zero byte.
 	/// </summary>
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint strlen(sbyte* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CThing* EvaluateCode(sbyte* p0, CScope* p1, CThingStack* p2, CThingStack* p3, CThing* p4);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FillWithStack(CThingArray* p0, CThingStack* p1);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SpecialName]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CThingArray* ConstructThingArray(CThingArray* p0);
 
+	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CThingStack* CreateCThingStack(IMemory* p0);
