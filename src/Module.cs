@@ -12,32 +12,32 @@ internal class Module
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint wcslen(ushort* p0);
+	public unsafe static extern uint wcslen(ushort* str);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DestroyThingArray(CThingArray* p0);
+	public unsafe static extern void DestroyThingArray(CThingArray* array);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void ReleaseAll(CThingArray* p0);
+	public unsafe static extern void ReleaseAll(CThingArray* array);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DestroyThingStack(CThingStack* p0);
+	public unsafe static extern void DestroyThingStack(CThingStack* stack);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void PushThing(CThingStack* p0, CThing* p1);
+	public unsafe static extern void PushThing(CThingStack* stack, CThing* thing);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void ReleaseThing(CThing* p0);
+	public unsafe static extern void ReleaseThing(CThing* thing);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -45,12 +45,12 @@ internal class Module
 	public unsafe static extern void SetThingSource(CThing* p0, uint p1, uint p2, sbyte* p3);
 
 	/// <summary>
-	/// p0 must be zero-terminated, because counting stops only at the first zero byte.
+	/// str must be zero-terminated, because counting stops only at the first zero byte.
 	/// </summary>
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint strlen(sbyte* p0);
+	public unsafe static extern uint strlen(sbyte* str);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -60,18 +60,18 @@ internal class Module
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void FillWithStack(CThingArray* p0, CThingStack* p1);
+	public unsafe static extern void FillWithStack(CThingArray* array, CThingStack* stack);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SpecialName]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern CThingArray* ConstructThingArray(CThingArray* p0);
+	public unsafe static extern CThingArray* ConstructThingArray(CThingArray* array);
 
 	[DllImport("Common")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern CThingStack* CreateCThingStack(IMemory* p0);
+	public unsafe static extern CThingStack* CreateCThingStack(IMemory* memory);
 
 	/// <summary>
 	/// Zeroes the two 32-bit fields at byte offsets 0 and 4 in place and returns the same pointer,
